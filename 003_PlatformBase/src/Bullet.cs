@@ -1,0 +1,32 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Content;
+
+namespace PlatformBase
+{
+    public class Bullet : SimpleCollisionActor
+    {
+        public Bullet(ContentManager content, string pictureName, string collisionName, ClusterSet clusterSet, Collider a_collider)
+            : base(content, pictureName, collisionName, clusterSet, a_collider)
+        {
+        }
+
+        public Bullet(ContentManager content, Texture2D a_pictureTex, Texture2D a_collisionTex, Color[] a_collisionColorArray, ClusterSet clusterSet, Collider a_collider)
+            : base(content, a_pictureTex, a_collisionTex, a_collisionColorArray, clusterSet, a_collider)
+        {
+        }
+
+        /// <summary>
+        /// Besides the base contact handling, every contact reports a hit to the collider and is
+        /// always reported as handled.
+        /// </summary>
+        public override bool HandleContact(Collider a_collider, ref CollisionStruct collisionStruct)
+        {
+            base.HandleContact(a_collider, ref collisionStruct);
+            // Called after the base handling so any state it sets is in place before the hit is
+            // reported.
+            a_collider.HandleHit(this);
+            return true;
+        }
+    }
+}

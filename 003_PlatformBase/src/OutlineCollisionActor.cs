@@ -1,0 +1,25 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Base;
+
+namespace PlatformBase
+{
+	/// <summary>
+	/// A collidable with movement on its outline. Not so sure about the name.
+	/// </summary>
+	public class OutlineCollisionActor : Clusterizable
+	{
+		public OutlineCollisionActor(ContentManager content, string pictureName, string collisionName, ClusterSet clusterSet) : 
+			base(content, pictureName, collisionName, clusterSet)
+		{
+			CollisionUpdater = new OutlineCollisionUpdater(this);
+		}
+
+		public OutlineCollisionActor(ContentManager content, Texture2D a_pictureTex, Texture2D a_collisionTex, ClusterSet clusterSet) : 
+			base(content, a_pictureTex, a_collisionTex, clusterSet)
+		{
+			CollisionUpdater = new OutlineCollisionUpdater(this);
+		}
+	}
+}

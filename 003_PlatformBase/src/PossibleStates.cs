@@ -1,0 +1,14 @@
+namespace PlatformBase
+{
+    /// <summary>
+    /// Movement states a character can be in.
+    /// </summary>
+    public enum PossibleStates
+    {
+        Idle,
+        Jumping,
+        Moving,
+        Diving,
+        Climbing
+    }
+}
