@@ -213,7 +213,7 @@ namespace PlatformBase
 			{
 				// The jump sound plays even if TestAndHandleJump does not jump.
 				a_collider.TestAndHandleJump();
-				PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseAudio.ESoundEffectType.Jump);
+				PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.Jump);
 			}
 		}
 

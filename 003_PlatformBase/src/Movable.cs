@@ -212,7 +212,7 @@ namespace PlatformBase
                 bool continueParenting = !AlreadyParentedInThisFrame
                     || value == null
                     || m_parent == null
-                    || value.WorldPosition.Y - m_parent.WorldPosition.Y > 0.01f;
+                    || m_parent.WorldPosition.Y - value.WorldPosition.Y > 0.01f;
 
                 AlreadyParentedInThisFrame = true;
 

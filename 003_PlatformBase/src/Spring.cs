@@ -48,7 +48,7 @@ namespace PlatformBase
 			// second contact in the same frame. Only the sound is held back.
 			if(collisionStruct.Direction == ECollisionDirection.Down && a_collider.TestAndHandleBigJump(m_injectedSpeed.Y) && !m_soundPlayed)
 			{
-				PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseAudio.ESoundEffectType.Spring);
+				PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.SpringJump);
 				m_soundPlayed = true;
 				return true;
 			}
