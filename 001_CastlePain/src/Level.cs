@@ -927,10 +927,10 @@ namespace CastlePain
             m_FarestDynamicObjects.Add(bullet2);
 
             float bullet3_Speed = 1f;
-            ChooseFrom(ref firstRotationActor_speed, 0.5f, 0.8f, 1.0f);
+            ChooseFrom(ref bullet3_Speed, 0.5f, 0.8f, 1.0f);
             LinearPositionUpdater bullet3_LPU = new LinearPositionUpdater(new Vector2(770,514), bullet3_Speed * 50, new Vector2(1070,514), new Vector2(770,514), false);
-            // bullet3_Speed stays at 1 here, so the period is 300000/50 = 6000 on every
-            // difficulty.
+            // The period scales inversely with bullet3_Speed: Easy gives 0.5*50 = 25 and
+            // 300000/25 = 12000; medium gives 40 and 7500; hard gives 50 and 6000.
             PlatformChaser projectingPlatform = PlatformChaser.Create(content, bullet3_LPU, 300000 / (int)(bullet3_Speed * 50), 10, null, StringTable.Get(60173516), StringTable.Get(60178369), m_GlobalClusterSet, CurrentHero);
             m_FarestDynamicObjects.Add(projectingPlatform);
             float firstLinearPositionUpdater_Length = 1f;
@@ -1146,7 +1146,7 @@ namespace CastlePain
             // Only a contact from above makes the collider ride the level. It becomes the
             // collider's parent and gravity is switched off so it rests on the surface instead of
             // sinking through. Side and bottom contacts only get the base handling.
-            if (collisionStruct.Direction == ECollisionDirection.Top)
+            if (collisionStruct.Direction == ECollisionDirection.Down)
             {
                 a_collider.Parent = this;
                 collisionStruct.ToParent = true;
@@ -1410,7 +1410,7 @@ namespace CastlePain
         public virtual void HandleAPressed(Collider a_collider, CollisionStruct collisionStruct)
         {
             // A jump is only attempted and its sound played when the collider stands on top.
-            if (collisionStruct.Direction == ECollisionDirection.Top)
+            if (collisionStruct.Direction == ECollisionDirection.Down)
             {
                 a_collider.TestAndHandleJump();
                 PlatformBaseAudio.Instance.PlaySoundEffect(1);

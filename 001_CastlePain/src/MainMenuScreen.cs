@@ -20,7 +20,7 @@ namespace CastlePain
 
             // Music is stopped on construction; Update starts track 0 again on the first frame, so
             // the menu always restarts its music when it is created.
-            PlatformanceBaseAudio.Instance.StopMusic(); 
+            PlatformBase.PlatformBaseAudio.Instance.StopMusic(); 
         }
 
         //2) LOAD Content
@@ -42,10 +42,8 @@ namespace CastlePain
 
             //Hook Up Menu Event Handlers
             menuEntryStory.Selected += new EventHandler<PlayerIndexEventArgs>(StoryMenuEntrySelected);
-            // The scores icon opens the arcade screen and the arcade icon opens the difficulty
-            // screen for local scores; handlers are wired by method, not by icon name.
-            menuEntryScores.Selected += new EventHandler<PlayerIndexEventArgs>(ArcadeMenuEntrySelected);
-            menuEntryArcade.Selected += new EventHandler<PlayerIndexEventArgs>(ScoresMenuEntrySelected);
+            menuEntryScores.Selected += new EventHandler<PlayerIndexEventArgs>(ScoresMenuEntrySelected);
+            menuEntryArcade.Selected += new EventHandler<PlayerIndexEventArgs>(ArcadeMenuEntrySelected);
             menuEntryCredits.Selected += new EventHandler<PlayerIndexEventArgs>(CreditsMenuEntrySelected);
 
             //Add Menu Entries

@@ -7,7 +7,7 @@ namespace CastlePain
     /// <summary>
     /// This is the main type for your game
     /// </summary>
-    public class CastlePainGameStateManagementGame : PlatformanceBase.PlatformanceBaseGame
+    public class CastlePainGameStateManagementGame : PlatformBase.PlatformBaseGame
     {
         public CastlePainGameStateManagementGame()
             : base(EFps.FPS30)

@@ -11,6 +11,7 @@ namespace Base
         private ScreenManager m_screenManager;
         private PlayerIndex? m_controllingPlayer;
         private bool m_isPopup;
+        private bool m_isCovered;
 
         public ScreenManager ScreenManager
         {
@@ -36,6 +37,14 @@ namespace Base
             protected set { m_isPopup = value; }
         }
 
+        /// <summary>
+        /// A screen covered by another one that is not a popup is not drawn.
+        /// </summary>
+        public bool IsCovered
+        {
+            get { return m_isCovered; }
+        }
+
         public ContentManager Content
         {
             get { return ScreenManager.Game.Content; }
@@ -49,6 +58,7 @@ namespace Base
         /// <param name="coveredByOtherScreen">A screen that is not a popup lies above this one.</param>
         public virtual void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
+            m_isCovered = coveredByOtherScreen;
         }
 
         /// <summary>

@@ -5,8 +5,8 @@ using Microsoft.Xna.Framework.Graphics;
 namespace Base
 {
     /// <summary>
-    /// Stack of screens: every screen is updated and drawn from the bottom up, and the top one
-    /// takes the input.
+    /// Stack of screens: every screen is updated, the ones not covered are drawn from the bottom
+    /// up, and the top one takes the input.
     /// </summary>
     public class ScreenManager : DrawableGameComponent
     {
@@ -108,7 +108,10 @@ namespace Base
         {
             foreach (GameScreen screen in screens.ToArray())
             {
-                screen.Draw(gameTime);
+                if (!screen.IsCovered)
+                {
+                    screen.Draw(gameTime);
+                }
             }
         }
 

@@ -1,0 +1,10 @@
+namespace PlatformanceBase
+{
+    /// <summary>
+    /// Gives the completion a game starts from.
+    /// </summary>
+    public abstract class PlatformanceCompletionEnumCreator
+    {
+        public abstract PlatformanceCompletionEnum Create();
+    }
+}
