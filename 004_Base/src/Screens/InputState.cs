@@ -98,32 +98,31 @@ namespace Base
                 || IsNewButtonPress(Buttons.Back, a_controllingPlayer, out a_playerIndex);
         }
 
-        public bool IsMenuUp(PlayerIndex? a_controllingPlayer)
+        private bool IsNewDirectionPress(Keys a_key, Buttons a_dPadButton, Buttons a_thumbstickButton, PlayerIndex? a_controllingPlayer)
         {
             PlayerIndex playerIndex;
-            return IsNewPress(Keys.Up, Buttons.DPadUp, a_controllingPlayer, out playerIndex)
-                || IsNewButtonPress(Buttons.LeftThumbstickUp, a_controllingPlayer, out playerIndex);
+            return IsNewPress(a_key, a_dPadButton, a_controllingPlayer, out playerIndex)
+                || IsNewButtonPress(a_thumbstickButton, a_controllingPlayer, out playerIndex);
+        }
+
+        public bool IsMenuUp(PlayerIndex? a_controllingPlayer)
+        {
+            return IsNewDirectionPress(Keys.Up, Buttons.DPadUp, Buttons.LeftThumbstickUp, a_controllingPlayer);
         }
 
         public bool IsMenuDown(PlayerIndex? a_controllingPlayer)
         {
-            PlayerIndex playerIndex;
-            return IsNewPress(Keys.Down, Buttons.DPadDown, a_controllingPlayer, out playerIndex)
-                || IsNewButtonPress(Buttons.LeftThumbstickDown, a_controllingPlayer, out playerIndex);
+            return IsNewDirectionPress(Keys.Down, Buttons.DPadDown, Buttons.LeftThumbstickDown, a_controllingPlayer);
         }
 
         public bool IsMenuLeft(PlayerIndex? a_controllingPlayer)
         {
-            PlayerIndex playerIndex;
-            return IsNewPress(Keys.Left, Buttons.DPadLeft, a_controllingPlayer, out playerIndex)
-                || IsNewButtonPress(Buttons.LeftThumbstickLeft, a_controllingPlayer, out playerIndex);
+            return IsNewDirectionPress(Keys.Left, Buttons.DPadLeft, Buttons.LeftThumbstickLeft, a_controllingPlayer);
         }
 
         public bool IsMenuRight(PlayerIndex? a_controllingPlayer)
         {
-            PlayerIndex playerIndex;
-            return IsNewPress(Keys.Right, Buttons.DPadRight, a_controllingPlayer, out playerIndex)
-                || IsNewButtonPress(Buttons.LeftThumbstickRight, a_controllingPlayer, out playerIndex);
+            return IsNewDirectionPress(Keys.Right, Buttons.DPadRight, Buttons.LeftThumbstickRight, a_controllingPlayer);
         }
     }
 }
