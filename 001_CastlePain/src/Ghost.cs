@@ -20,6 +20,7 @@ namespace CastlePain
         private double m_moveClockMs;
         private double m_swayClockMs;
         private bool m_awake;
+        private bool m_harmless;
 
         public Ghost(ContentManager content, string pictureName, string collisionName, ClusterSet clusterSet, Hero a_hero)
             : base(content, pictureName, collisionName, clusterSet, a_hero)
@@ -44,6 +45,7 @@ namespace CastlePain
             m_moveClockMs = 0;
             m_swayClockMs = 0;
             m_awake = true;
+            m_harmless = true;
             Visible = true;
             LocalPosition = a_position;
         }
@@ -52,6 +54,8 @@ namespace CastlePain
         {
             if (m_awake)
             {
+                // The ghost wakes where the hero is; it becomes dangerous once they have parted.
+                m_harmless &= SpriteRectangle.Intersects(m_hero.SpriteRectangle);
                 m_moveClockMs += gameTime.ElapsedGameTime.TotalMilliseconds;
                 m_swayClockMs += gameTime.ElapsedGameTime.TotalMilliseconds;
 
@@ -88,12 +92,17 @@ namespace CastlePain
         }
 
         /// <summary>
-        /// Touching the hero catches it.
+        /// Touching the hero catches it, unless they have not parted since the ghost woke.
         /// </summary>
         public override bool HandleContact(Collider a_collider, ref CollisionStruct collisionStruct)
         {
             base.HandleContact(a_collider, ref collisionStruct);
-            m_hero.Catch();
+
+            if (!m_harmless)
+            {
+                m_hero.Catch();
+            }
+
             return true;
         }
 

@@ -18,7 +18,8 @@ namespace PlatformBase
 
         public override void OnReachEnd()
         {
-            this.Speed = m_initialSpeed;
+            // The reset keeps the direction, which a back-and-forth path turns afterwards.
+            this.Speed = Speed < 0 ? -m_initialSpeed : m_initialSpeed;
         }
 
         public override bool Update(GameTime gameTime)

@@ -160,7 +160,7 @@ namespace PlatformBase
                         int finalY = a_position.Y + y;
                         int arrayIndex = finalY * width + finalX;
 
-                        if (arrayIndex >= 0 && arrayIndex < CollisionColorArray.Length)
+                        if (finalX >= 0 && finalX < width && finalY >= 0 && finalY < height)
                         {
                             CollisionColorArray[arrayIndex] = Color.Black;
                         }

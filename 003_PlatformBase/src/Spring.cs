@@ -36,9 +36,9 @@ namespace PlatformBase
 
 		public override bool HandleContact(Collider a_collider,  ref CollisionStruct collisionStruct)
 		{
-			GravityPositionUpdater l_positionUpdater = a_collider.PositionUpdater as GravityPositionUpdater;
-			// A collider whose GravityPositionUpdater refuses down collisions gets no contact at
-			// all, and the base handler is skipped.
+			IPositionUpdater l_positionUpdater = a_collider.PositionUpdater;
+			// A collider whose position updater refuses down collisions gets no contact at all,
+			// and the base handler is skipped.
 			if(!l_positionUpdater.AcceptDownCollision(true))
 			{
 				return false;
