@@ -134,7 +134,7 @@ namespace CastlePain
 
             bool resolved = false;
 
-            foreach (CollisionStruct collisionStruct in m_hero.CollisionStructList.ToArray())
+            foreach (CollisionStruct collisionStruct in m_hero.CollisionStructList)
             {
                 IInputHandler inputHandler = collisionStruct.Object as IInputHandler;
 

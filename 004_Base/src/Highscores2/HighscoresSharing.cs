@@ -14,6 +14,7 @@ namespace Highscores2
         public const int MaxGamers = 8;
 
         private Highscores m_highscores;
+        private ScreenManager m_screenManager;
         private NetworkSession m_session;
         private PacketWriter m_packetWriter = new PacketWriter();
         private PacketReader m_packetReader = new PacketReader();
@@ -28,11 +29,18 @@ namespace Highscores2
             get { return m_session; }
         }
 
+        /// <summary>
+        /// The game's screen manager is among its components by the time they are initialized.
+        /// </summary>
+        public override void Initialize()
+        {
+            m_screenManager = Game.Components.OfType<ScreenManager>().First();
+            base.Initialize();
+        }
+
         public override void Update(GameTime gameTime)
         {
-            ScreenManager screenManager = Game.Components.OfType<ScreenManager>().First();
-
-            if (!screenManager.NetworkSessionCreationIsAllowed())
+            if (!m_screenManager.NetworkSessionCreationIsAllowed())
             {
                 if (m_session != null)
                 {

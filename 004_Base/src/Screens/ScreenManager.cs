@@ -106,7 +106,7 @@ namespace Base
 
         public override void Draw(GameTime gameTime)
         {
-            foreach (GameScreen screen in screens.ToArray())
+            foreach (GameScreen screen in screens)
             {
                 if (!screen.IsCovered)
                 {
