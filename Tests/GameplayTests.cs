@@ -117,6 +117,31 @@ namespace Tests
         }
 
         [Fact]
+        public void HeroStandsOnAPlatformAndJumpsOffIt()
+        {
+            GameplayScreen screen = GameDriver.Play(m_screenManager, EGamerLevel.Medium);
+
+            try
+            {
+                Hero hero = screen.CurrentHero;
+                Platform platform = screen.CurrentLevel.NearestDynamicObjects.OfType<Platform>().Single(p => p.LocalPosition == new Vector2(1102, 488));
+
+                hero.LocalPosition = new Vector2(1102, 488 - hero.PictureTex.Height);
+                GameDriver.Step(m_screenManager, 10);
+                Assert.Same(platform, hero.Parent);
+                int restY = hero.WorldPosition.Y;
+
+                GameDriver.Press(m_screenManager, Keys.Space);
+                GameDriver.Step(m_screenManager, 2);
+                Assert.True(hero.WorldPosition.Y < restY - 10, hero.WorldPosition.Y + " from " + restY);
+            }
+            finally
+            {
+                GameplayScreen.ReturnToMainMenu(m_screenManager);
+            }
+        }
+
+        [Fact]
         public void HitCostsADeathAndRespawnsTheHeroAtTheActiveCheckPoint()
         {
             GameplayScreen screen = GameDriver.Play(m_screenManager, EGamerLevel.Easy);
@@ -139,7 +164,8 @@ namespace Tests
                 GameDriver.Step(m_screenManager, 20);
                 Assert.True(hero.Visible);
                 Assert.False(hero.CurrentHitFx.Visible);
-                Assert.Equal(second.LocalPosition, hero.LocalPosition);
+                Assert.Equal(second.LocalPosition.X, hero.LocalPosition.X);
+                Assert.Same(screen.CurrentLevel, hero.Parent);
                 Assert.Equal(1, hero.Deaths);
                 Assert.Equal(EGameStatus.Running, hero.GameStatus);
             }

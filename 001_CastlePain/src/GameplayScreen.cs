@@ -100,14 +100,16 @@ namespace CastlePain
                 return;
             }
 
-            m_hero.HandleEntry(m_moveX, 0.0f, (float)gameTime.ElapsedGameTime.TotalSeconds);
-            HandleAPressed();
-
             // A hidden hero waits for its effect to end, keeping its state, as in LevelBase.
+            // The contacts come first, so that a jump started by the input is not repulsed
+            // before the hero moves.
             if (m_hero.Visible)
             {
                 m_level.HandleCollision(m_hero);
             }
+
+            m_hero.HandleEntry(m_moveX, 0.0f, (float)gameTime.ElapsedGameTime.TotalSeconds);
+            HandleAPressed();
 
             m_hero.Update(gameTime);
             m_level.Update(gameTime);
