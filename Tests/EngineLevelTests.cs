@@ -143,22 +143,28 @@ namespace Tests
             ClusterSetPooledStruct clusterSet = new ClusterSetPooledStruct(60, 60, 4, 4);
             MemoryPool pool = new MemoryPool();
             clusterSet.Pool = pool;
-            Clusterizable[] objects = new Clusterizable[2];
+            // Two in cell (2,1), one in cell (0,0), one past the right edge of the 4 x 4 grid.
+            Vector2[] positions = { new Vector2(130, 70), new Vector2(130, 70), new Vector2(10, 10), new Vector2(250, 70) };
+            Clusterizable[] objects = new Clusterizable[positions.Length];
 
             for (int index = 0; index < objects.Length; ++index)
             {
                 objects[index] = new Clusterizable(Content, tex, tex, clusterSet);
                 objects[index].Visible = false;
-                objects[index].LocalPosition = new Vector2(130, 70);
+                objects[index].LocalPosition = positions[index];
             }
 
             int poolIndex = pool.AddPool(objects);
             Point cell = new Point(2, 1);
-            pool.Lock(poolIndex);
-            pool.Lock(poolIndex);
+            foreach (Clusterizable clusterizable in objects)
+            {
+                pool.Lock(poolIndex);
+            }
             Assert.Null(pool.Lock(poolIndex));
             Assert.Same(objects[0], clusterSet.GetClusterizables(cell, 0));
             Assert.Same(objects[1], clusterSet.GetClusterizables(cell, 1));
+            Assert.Same(objects[2], clusterSet.GetClusterizables(Point.Zero, 0));
+            Assert.Null(clusterSet.GetClusterizables(new Point(0, 2), 0));
 
             objects[0].Unlock();
             Assert.Null(clusterSet.GetClusterizables(cell, 0));
@@ -176,6 +182,7 @@ namespace Tests
             {
                 return (player, descriptible, menuHero) =>
                 {
+                    Assert.Equal(PlayerIndex.One, player);
                     Assert.Same(hero, menuHero);
                     log.Add(descriptible.GetLayer() + a_button);
                 };
@@ -186,7 +193,8 @@ namespace Tests
             }
             bool Press(params Keys[] a_keys)
             {
-                return manager.HandleInput(PlayerIndex.One, new InputState { CurrentKeyboardState = new KeyboardState(a_keys) });
+                // As the game's screens, with no controlling player: the keyboard is player one.
+                return manager.HandleInput(null, new InputState { CurrentKeyboardState = new KeyboardState(a_keys) });
             }
             Sign far = new Sign(1);
 

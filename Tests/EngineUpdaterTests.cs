@@ -136,6 +136,15 @@ namespace Tests
             Assert.True(plainY[2] < plainY[1]);
             Assert.Equal(80, plainY.Min());
             Assert.Equal(new Point(0, 100), cyclic.WorldPosition);
+
+            // Pushed into the roof between two steps, the body rests at the roof on every read.
+            LinearPositionUpdaterVPhysics roofed = new LinearPositionUpdaterVPhysics(parameters);
+            for (int frame = 0; frame < 50 && roofed.GetPosition().Y > 80.0f; ++frame)
+            {
+                roofed.SetApplyImpulse(1.0f);
+                roofed.Update(Frame(20));
+            }
+            Assert.Equal(80.0f, roofed.GetPosition().Y);
         }
 
         [Fact]

@@ -32,8 +32,18 @@ namespace PlatformBase
             // Bounds are inclusive, so a rectangle of width 2 covers 3 columns.
             for (int i = a_rectangle.X; i <= a_rectangle.X + a_rectangle.Width; ++i)
             {
+                if (i < 0 || i >= Width)
+                {
+                    continue;
+                }
+
                 for (int j = a_rectangle.Y; j <= a_rectangle.Y + a_rectangle.Height; ++j)
                 {
+                    if (j < 0 || j >= Height)
+                    {
+                        continue;
+                    }
+
                     int arrayIndex = (j * (int)Width + i) * NbClusterizableByCluster_s;
                     // Adding stops one slot short of the cell's capacity, while cleaning scans
                     // every slot.
@@ -63,8 +73,18 @@ namespace PlatformBase
             Rectangle busyCellsRect = a_clusterizable.BusyCellsRectangle;
             for (int i = busyCellsRect.X; i <= busyCellsRect.X + busyCellsRect.Width; ++i)
             {
+                if (i < 0 || i >= Width)
+                {
+                    continue;
+                }
+
                 for (int j = busyCellsRect.Y; j <= busyCellsRect.Y + busyCellsRect.Height; ++j)
                 {
+                    if (j < 0 || j >= Height)
+                    {
+                        continue;
+                    }
+
                     int arrayIndex = (j * (int)Width + i) * NbClusterizableByCluster_s;
                     for (int k = 0; k < NbClusterizableByCluster_s; ++k)
                     {

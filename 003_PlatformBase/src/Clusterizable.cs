@@ -27,6 +27,11 @@ namespace PlatformBase
         private Rectangle m_busyCellsRectangle;
 
         /// <summary>
+        /// Cluster grid area of a Clusterizable in no cell; unlike Rectangle.Empty, it is not cell (0,0).
+        /// </summary>
+        private static readonly Rectangle ms_noBusyCells = new Rectangle(-1, -1, -1, -1);
+
+        /// <summary>
         /// Constructor.
         /// </summary>
         /// <param name="content">Content reserved.</param>
@@ -73,7 +78,7 @@ namespace PlatformBase
         /// <param name="clusterSet">Cluster grid.</param>
         private void Construct(ClusterSet clusterSet)
         {
-            m_busyCellsRectangle = Rectangle.Empty;
+            m_busyCellsRectangle = ms_noBusyCells;
             
             CommonClusterSet = clusterSet;
         }
@@ -104,7 +109,7 @@ namespace PlatformBase
         public void RemoveFromCluster()
         {
             Visible = false;
-            BusyCellsRectangle = Rectangle.Empty;
+            BusyCellsRectangle = ms_noBusyCells;
         }
 
         /// <summary>
@@ -204,7 +209,7 @@ namespace PlatformBase
             }
 
             CommonClusterSet.CleanBusyCells(this);
-            BusyCellsRectangle = Rectangle.Empty;
+            BusyCellsRectangle = ms_noBusyCells;
         }
 
         /// <summary>

@@ -74,24 +74,22 @@ namespace PlatformBase
             if (m_yMenuAction != null && (a_input.IsNewButtonPress(Buttons.Y, a_controllingPlayer, out playerIndex) || 
                                           (a_input.IsNewKeyPress(m_yMenuKeyboard, a_controllingPlayer, out playerIndex))))
             {
-                // a_controllingPlayer.Value throws if no controlling player is given but a press
-                // is detected.
-                m_yMenuAction(a_controllingPlayer.Value, m_object, m_hero);
+                m_yMenuAction(playerIndex, m_object, m_hero);
             }
             else if (m_xMenuAction != null && (a_input.IsNewButtonPress(Buttons.X, a_controllingPlayer, out playerIndex) ||
                                                (a_input.IsNewKeyPress(m_xMenuKeyboard, a_controllingPlayer, out playerIndex))))
             {
-                m_xMenuAction(a_controllingPlayer.Value, m_object, m_hero);
+                m_xMenuAction(playerIndex, m_object, m_hero);
             }
             else if (m_bMenuAction != null && (a_input.IsNewButtonPress(Buttons.B, a_controllingPlayer, out playerIndex) ||
                                                (a_input.IsNewKeyPress(m_bMenuKeyboard, a_controllingPlayer, out playerIndex))))
             {
-                m_bMenuAction(a_controllingPlayer.Value, m_object, m_hero);
+                m_bMenuAction(playerIndex, m_object, m_hero);
             }
             else if (m_aMenuAction != null && (a_input.IsNewButtonPress(Buttons.A, a_controllingPlayer, out playerIndex) ||
                                                (a_input.IsNewKeyPress(m_aMenuKeyboard, a_controllingPlayer, out playerIndex))))
             {
-                m_aMenuAction(a_controllingPlayer.Value, m_object, m_hero);
+                m_aMenuAction(playerIndex, m_object, m_hero);
             }
             else
             {

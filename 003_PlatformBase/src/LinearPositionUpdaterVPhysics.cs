@@ -80,7 +80,7 @@ namespace PlatformBase
             {
                 computedPositionY = m_roofY;
 
-                m_y = m_roofY - position.Y - (float)m_yPending;
+                m_y = m_roofY - position.Y;
                 m_s = 0;
                 m_yPending = 0;
 
