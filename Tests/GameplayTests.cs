@@ -126,7 +126,7 @@ namespace Tests
                 Hero hero = screen.CurrentHero;
                 Platform platform = screen.CurrentLevel.NearestDynamicObjects.OfType<Platform>().Single(p => p.LocalPosition == new Vector2(1102, 488));
 
-                hero.LocalPosition = new Vector2(1102, 488 - hero.PictureTex.Height);
+                hero.LocalPosition = platform.LocalPosition - new Vector2(0, hero.PictureTex.Height);
                 GameDriver.Step(m_screenManager, 10);
                 Assert.Same(platform, hero.Parent);
                 int restY = hero.WorldPosition.Y;
