@@ -6,6 +6,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using PlatformBase;
+using PlatformBaseDataTypes;
 using Xunit;
 
 namespace Tests
@@ -119,6 +120,15 @@ namespace Tests
             Assert.True(platform.WorldPosition.X > 110);
             Assert.Equal(100 + platform.WorldPosition.X - 92, hero.WorldPosition.X);
             Assert.InRange(platform.WorldPosition.Y - hero.WorldPosition.Y, 16, 17);
+
+            // Equal limits make a still platform, and a clockwise orbit goes from the right of its
+            // pivot down the screen.
+            LinearPositionUpdater still = new LinearPositionUpdater(new Vector2(92, 100), 60.0f, new Vector2(92, 100), new Vector2(92, 100), true);
+            still.Update(Frame(16));
+            Assert.Equal(new Vector2(92, 100), still.GetPosition());
+            CircularPositionUpdater orbit = new CircularPositionUpdater(Vector2.Zero, Math.PI, 10, ECircularPlatformType.Clockwise);
+            orbit.Update(Frame(100));
+            Assert.True(orbit.PositionX > 0 && orbit.PositionY > 0, orbit.Position.ToString());
         }
 
         [Fact]

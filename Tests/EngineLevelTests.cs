@@ -130,10 +130,13 @@ namespace Tests
             {
                 spriteBatch.Begin();
                 level.Draw(spriteBatch, new DisplayWindow());
+                // Above every layer, the hero is drawn last.
+                hero.Layer = 4;
+                level.Draw(spriteBatch, new DisplayWindow());
                 spriteBatch.End();
             }
 
-            Assert.Equal(new object[] { back, same, hero, front }, hero.Log);
+            Assert.Equal(new object[] { back, same, hero, front, back, same, front, hero }, hero.Log);
         }
 
         [Fact]
@@ -165,6 +168,7 @@ namespace Tests
             Assert.Same(objects[1], clusterSet.GetClusterizables(cell, 1));
             Assert.Same(objects[2], clusterSet.GetClusterizables(Point.Zero, 0));
             Assert.Null(clusterSet.GetClusterizables(new Point(0, 2), 0));
+            Assert.Null(clusterSet.GetClusterizables(new Point(0, -1), 0));
 
             objects[0].Unlock();
             Assert.Null(clusterSet.GetClusterizables(cell, 0));

@@ -145,6 +145,16 @@ namespace Tests
                 roofed.Update(Frame(20));
             }
             Assert.Equal(80.0f, roofed.GetPosition().Y);
+
+            // An impulse asked for in a frame too short for a step is applied by the next step.
+            LinearPositionUpdaterVPhysics quick = new LinearPositionUpdaterVPhysics(parameters);
+            quick.Update(Frame(5));
+            quick.SetApplyImpulse(1.0f);
+            for (int frame = 0; frame < 3; ++frame)
+            {
+                quick.Update(Frame(5));
+            }
+            Assert.True(quick.GetPosition().Y < 100.0f);
         }
 
         [Fact]

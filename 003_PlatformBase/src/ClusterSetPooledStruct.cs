@@ -107,6 +107,11 @@ namespace PlatformBase
 
         public override Clusterizable GetClusterizables(Point a_position, Int32 a_index)
         {
+            if (a_position.X < 0 || a_position.X >= Width || a_position.Y < 0 || a_position.Y >= Height)
+            {
+                return null;
+            }
+
             // The index is computed in long to avoid overflow on large grids; a_index must be
             // below the per-cell slot count.
             return (Clusterizable)Pool.GetObject(m_pooledStructArray[(a_position.Y * (long)Width + a_position.X) * NbClusterizableByCluster_s + a_index]);

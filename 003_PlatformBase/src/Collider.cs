@@ -113,7 +113,7 @@ namespace PlatformBase
                 {
                     m_vert = EVert.Down;
                 }
-                else if (Math.Abs(m_inputX * mc_verticalHorizontalThreshold) > Math.Abs(m_inputY))
+                else if (Math.Abs(m_inputX * mc_verticalHorizontalThreshold) >= Math.Abs(m_inputY))
                 {
                     m_vert = EVert.None;
                 }

@@ -42,8 +42,8 @@ namespace PlatformBase
 
         public override bool Equals(Object o)
         {
-            // The cast throws for an object that is not a CollisionStruct.
-            return this == (CollisionStruct)o;
+            // Null and objects of another type are not equal.
+            return (o is CollisionStruct) && this == (CollisionStruct)o;
         }
 
         public static bool operator !=(CollisionStruct a_cs1, CollisionStruct a_cs2)
@@ -53,7 +53,8 @@ namespace PlatformBase
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Built from compared fields only, so equal structs share it.
+            return Direction.GetHashCode() ^ CollisionColor.GetHashCode();
         }
 
         /// <summary>

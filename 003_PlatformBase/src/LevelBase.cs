@@ -296,7 +296,7 @@ namespace PlatformBase
 			foreach(MultiMapItem<Drawable> l_mapItem in m_layerObjectsList)
 			{
 				// The hero is drawn just before the first layer whose key exceeds the hero's
-				// layer. If no such layer exists, the hero is not drawn.
+				// layer. If no such layer exists, the hero is drawn after the last one.
 				if(!l_heroWasDrawn && l_mapItem.Key > this.CurrentHero.Layer)
 				{
 					m_hero.Draw(spriteBatch, a_displayWindow);
@@ -307,6 +307,10 @@ namespace PlatformBase
 				{
 					l_drawable.Draw(spriteBatch, a_displayWindow);
 				}
+			}
+			if(!l_heroWasDrawn)
+			{
+				m_hero.Draw(spriteBatch, a_displayWindow);
 			}
 		}
 

@@ -69,9 +69,12 @@ namespace PlatformBase
 			m_currentTargetIndex = 1;
 			m_dir = m_limit2-m_limit1;
 			float l_dirLength = m_dir.X*m_dir.X+m_dir.Y*m_dir.Y;
-			// Dir is normalised. Equal limits give a zero length, and the division then yields
-			// NaN.
-			m_dir /= (float)System.Math.Sqrt(l_dirLength);
+			// Dir is normalised. Equal limits give a zero length and leave Dir zero, so the
+			// mover stands still.
+			if(l_dirLength > 0)
+			{
+				m_dir /= (float)System.Math.Sqrt(l_dirLength);
+			}
 		}
 
 		public virtual void OnReachEnd()

@@ -118,16 +118,17 @@ namespace PlatformBase
             }
             else
             {
-                // An impulse is consumed once and also ends any gravity-free start period, but it
-                // is applied on every fixed step run in this frame.
-                if (m_impulseFactor != 0)
+                m_nbMsAccumulator += gameTime.ElapsedGameTime.TotalMilliseconds;
+                // An impulse is consumed once, in the first frame that runs a step, and also ends
+                // any gravity-free start period, but it is applied on every fixed step run in this
+                // frame.
+                if (m_impulseFactor != 0 && m_nbMsAccumulator >= m_sNbMsPerFrameForPhysic)
                 {
                     impulse = m_impulseFactor * m_impulse;
                     m_impulseFactor = 0;
                     m_startCounter = 0;
                 }
 
-                m_nbMsAccumulator += gameTime.ElapsedGameTime.TotalMilliseconds;
                 // Fixed-step loop: a 20 ms frame runs two 8.33 ms steps and leaves about 3.33 ms
                 // in the accumulator for the next frame.
                 while (m_nbMsAccumulator >= m_sNbMsPerFrameForPhysic)
