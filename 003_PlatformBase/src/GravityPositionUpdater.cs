@@ -92,10 +92,9 @@ namespace PlatformBase
             if (!IsActive)
                 return false;
 
-            // Milliseconds is only the millisecond component of the elapsed time, so a frame of
-            // one second or more loses its whole seconds; at 60 updates per second deltaS is about
+            // The elapsed time in whole milliseconds; at 60 updates per second deltaS is about
             // 0.016.
-            float deltaS = (float)gameTime.ElapsedGameTime.Milliseconds * 0.001f;
+            float deltaS = (float)(int)gameTime.ElapsedGameTime.TotalMilliseconds * 0.001f;
 
             if (HandleGravity)
             {

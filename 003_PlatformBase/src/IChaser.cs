@@ -63,9 +63,7 @@ namespace PlatformBase
 
             for (int i = 0; i < size; ++i)
             {
-                // Total time grows by i * 16 on each step, so the reported total time is not a
-                // steady clock, while the elapsed time stays 16 ms.
-                totalTime += TimeSpan.FromMilliseconds(i * 16);
+                totalTime += deltaTime;
                 GameTime gameTime = new GameTime(totalTime, deltaTime);
                 a_positionUpdater.Update(gameTime);
                 m_positionCache[i] = a_positionUpdater.GetPosition();
@@ -143,7 +141,7 @@ namespace PlatformBase
                 }
 
                 // update time
-                int elapsedTime = gameTime.ElapsedGameTime.Milliseconds;
+                int elapsedTime = (int)gameTime.ElapsedGameTime.TotalMilliseconds;
                 int oldLoop = infos.TimeMs / m_bakingTimeMs;
                 infos.TimeMs += elapsedTime;
                 int newLoop = infos.TimeMs / m_bakingTimeMs;

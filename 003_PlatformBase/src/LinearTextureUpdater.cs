@@ -60,7 +60,7 @@ namespace PlatformBase
 		
 		public virtual bool Update(GameTime gameTime)
 		{
-			int ms = gameTime.ElapsedGameTime.Milliseconds;
+			int ms = (int)gameTime.ElapsedGameTime.TotalMilliseconds;
 			
 			Clock += ms;
 

@@ -15,6 +15,8 @@ namespace PlatformBase
         private bool[][] m_lineArray;
         private List<int>[] m_matchingLines;
         private int m_currentLineIndex;
+        // One generator for every loop, so the successor rows vary from loop to loop.
+        private Random m_random = new Random();
         #region Constructors
         public RainChaserManager(int a_nbRainChasers, int a_nbGaps)
         {
@@ -60,9 +62,7 @@ namespace PlatformBase
             {
                 int previousLineIndex = m_currentLineIndex;
                 int matchingLinesSize = m_matchingLines[previousLineIndex].Count;
-                // Seeded with the current millisecond, so calls within the same millisecond pick
-                // the same successor.
-                int matchingLinesIndex = new Random(DateTime.Now.Millisecond).Next(matchingLinesSize);
+                int matchingLinesIndex = m_random.Next(matchingLinesSize);
                 m_currentLineIndex = m_matchingLines[m_currentLineIndex][matchingLinesIndex];
             }
             a_chaserInfo.Visible = m_lineArray[m_currentLineIndex][a_rainChaserIndex];
