@@ -64,7 +64,7 @@ namespace PlatformBase
                 SpeedX = 6.0f * a_moveX; 
                 SpeedY = -2;
 
-                PlatformBaseAudio.Instance.PlaySoundEffect(1);
+                PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.Jump);
                 IsCatching = false;
             }
         }

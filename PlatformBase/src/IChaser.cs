@@ -58,7 +58,7 @@ namespace PlatformBase
 
             int size = (m_bakingTimeMs/IChaser.PositionCacheDeltaTimeMs) + 1;
             m_positionCache = new Vector2[size];
-            TimeSpan deltaTime = TimeSpan.FromMilliseconds(16);
+            TimeSpan deltaTime = TimeSpan.FromMilliseconds(IChaser.PositionCacheDeltaTimeMs);
             TimeSpan totalTime = TimeSpan.Zero;
 
             for (int i = 0; i < size; ++i)
