@@ -55,11 +55,11 @@ namespace PlatformBase
 
         public override bool Update(GameTime gameTime)
         {
-            float deltaS = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
+            float deltaMs = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
             // SpeedAngle is in radians per second; at 2π and 16 ms per frame the angle advances
             // about 0.1 rad. A growing angle turns counter-clockwise on screen, so Clockwise
             // turns it back.
-            m_currentAngle += deltaS * m_speedAngle * (m_circularPlatformType == ECircularPlatformType.Clockwise? -1.0f : 1.0f) / 1000.0f;
+            m_currentAngle += deltaMs * m_speedAngle * (m_circularPlatformType == ECircularPlatformType.Clockwise? -1.0f : 1.0f) / 1000.0f;
 
             PositionX = m_distanceToParentPivot * (float)Math.Cos(m_currentAngle);
             // Screen Y grows downward, so the sine is negated to keep the rotation sense

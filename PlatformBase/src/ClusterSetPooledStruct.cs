@@ -19,10 +19,10 @@ namespace PlatformBase
                    a_width,
                    a_height)
         {
-            uint index = Width * Height;
-            m_pooledStructArray = new PooledStruct[index * NbClusterizableByCluster_s];
+            uint size = Width * Height;
+            m_pooledStructArray = new PooledStruct[size * NbClusterizableByCluster_s];
             // Every slot starts as the not-used marker, which is how free slots are found.
-            for (int i = 0; i < index * NbClusterizableByCluster_s; ++i)
+            for (int i = 0; i < size * NbClusterizableByCluster_s; ++i)
                 m_pooledStructArray[i] = PooledStruct.ms_pooledStructNotUsed;
             m_pooledStructArrayLength = m_pooledStructArray.Length;
         }

@@ -136,11 +136,11 @@ namespace PlatformBase
 
             if ((gravityMover.Speed.X > 0.05f) || (gravityMover.Speed.X < -0.05f))
             {
-                int frameInSecond = 7;
+                int pixelsPerFrame = 7;
                 // The run frame alternates by distance travelled, every 7 pixels, so it stays
                 // still while standing and speeds up with movement; X = 15 gives 2, an even value,
                 // so run frame 2 shows.
-                if ((int)(gravityMover.Position.X / frameInSecond) % 2 > 0)
+                if ((int)(gravityMover.Position.X / pixelsPerFrame) % 2 > 0)
                 {
                     this.CurrentTex = TexRun01;
                 }
@@ -154,9 +154,9 @@ namespace PlatformBase
 
             if (gravityMover.IsClimbing())
             {
-                int frameInSecond = 7;
+                int pixelsPerFrame = 7;
                 // Climbing alternates the same way every 7 pixels of vertical position.
-                if ((int)(gravityMover.Position.Y / frameInSecond) % 2 > 0)
+                if ((int)(gravityMover.Position.Y / pixelsPerFrame) % 2 > 0)
                 {
                     this.CurrentTex = TexClimb01;
                 }
