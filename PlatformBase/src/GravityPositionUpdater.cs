@@ -94,7 +94,7 @@ namespace PlatformBase
 
             // The elapsed time in whole milliseconds; at 60 updates per second deltaS is about
             // 0.016.
-            float deltaS = (float)(int)gameTime.ElapsedGameTime.TotalMilliseconds * 0.001f;
+            float deltaS = (int)gameTime.ElapsedGameTime.TotalMilliseconds * 0.001f;
 
             if (HandleGravity)
             {
