@@ -1413,7 +1413,7 @@ namespace CastlePain
             if (collisionStruct.Direction == ECollisionDirection.Down)
             {
                 a_collider.TestAndHandleJump();
-                PlatformBaseAudio.Instance.PlaySoundEffect(1);
+                PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.Jump);
             }
         }
 
