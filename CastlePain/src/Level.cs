@@ -1035,8 +1035,8 @@ namespace CastlePain
 
             if (m_GamerLevel == EGamerLevel.HardCore)
             {
-                LinearPositionUpdater firstRotationActor = new LinearPositionUpdater(new Vector2(1002,229), 170, new Vector2(1002,229), new Vector2(825,229), false);
-                BulletChaser bC_W1 = BulletChaser.Create(content, firstRotationActor, 1041, 1, null, StringTable.Get(60174055), StringTable.Get(60174055), m_GlobalClusterSet, CurrentHero);
+                LinearPositionUpdater bC_W1_LPU = new LinearPositionUpdater(new Vector2(1002,229), 170, new Vector2(1002,229), new Vector2(825,229), false);
+                BulletChaser bC_W1 = BulletChaser.Create(content, bC_W1_LPU, 1041, 1, null, StringTable.Get(60174055), StringTable.Get(60174055), m_GlobalClusterSet, CurrentHero);
                 m_FarestDynamicObjects.Add(bC_W1);
             }
 
