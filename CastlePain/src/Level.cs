@@ -519,10 +519,10 @@ namespace CastlePain
             ChooseFrom(ref firstGravityPositionUpdater_angleType, 2, 4, 5);
             // The two lobbed shots share a launch point and differ only in initial velocity (-0.2,
             // -7.5) versus (0.2, -7). Their gravity is a fifth of the level's.
-            GravityPositionUpdater gPU_l = new GravityPositionUpdater(new Vector2(420,640), new Vector2(-0.2f, -7.5f), 9, Gravity / 5f, 1f, 5f, (uint)15);
+            GravityPositionUpdater gPU_l = new GravityPositionUpdater(new Vector2(420,640), new Vector2(-0.2f, -7.5f), 9, Gravity / 5f, 1f, 5f, 15);
             BulletChaser bulletChaser_l = BulletChaser.Create(content, gPU_l, 4000, firstGravityPositionUpdater_angleType, null, StringTable.Get(60178201), StringTable.Get(60178201), m_GlobalClusterSet, CurrentHero);
             m_NearDynamicObjects.Add(bulletChaser_l);
-            GravityPositionUpdater gPU_l2 = new GravityPositionUpdater(new Vector2(420,640), new Vector2(0.2f, -7f), 9, Gravity / 5f, 1f, 5f, (uint)15);
+            GravityPositionUpdater gPU_l2 = new GravityPositionUpdater(new Vector2(420,640), new Vector2(0.2f, -7f), 9, Gravity / 5f, 1f, 5f, 15);
             BulletChaser bulletChaser_l2 = BulletChaser.Create(content, gPU_l2, 4000, firstGravityPositionUpdater_angleType, null, StringTable.Get(60178201), StringTable.Get(60178201), m_GlobalClusterSet, CurrentHero);
             m_NearDynamicObjects.Add(bulletChaser_l2);
 
@@ -1064,7 +1064,7 @@ namespace CastlePain
             ChooseFrom(ref visibilityDelayeds, 1500, 1300, 1000);
             for (int i = 0; i < 4; ++i)
             {
-                DeferredVisibilityPlatform storingPlatform = new DeferredVisibilityPlatform(content, StringTable.Get(60174015), StringTable.Get(60174206), m_GlobalClusterSet, CurrentHero, (double)visibilityDelayeds, 1000);
+                DeferredVisibilityPlatform storingPlatform = new DeferredVisibilityPlatform(content, StringTable.Get(60174015), StringTable.Get(60174206), m_GlobalClusterSet, CurrentHero, visibilityDelayeds, 1000);
                 storingPlatform.LocalPosition = new Vector2(850 + i * 45, 260);
                 m_NearDynamicObjects.Add(storingPlatform);
             }
