@@ -600,7 +600,7 @@ namespace CastlePain
                 dynamicPlatform4.TextureUpdater = dynamicPlatform4_LTU;
                 // The angle value equals π. The other orbits below use 2π/5, 2π/3 and 4π/3, and
                 // the breakable platform uses -π/5.
-                CircularPositionUpdater platform4Radius2LPU = new CircularPositionUpdater(new Vector2(0, 0), 3.1415927410125732, 15, ECircularPlatformType.Type0);
+                CircularPositionUpdater platform4Radius2LPU = new CircularPositionUpdater(new Vector2(0, 0), MathHelper.Pi, 15, ECircularPlatformType.Type0);
                 // Both orbiters take staticPlatform4 as parent, so they circle around wherever it
                 // currently is. It is hidden and serves only as a moving centre.
                 dynamicPlatform4.Parent = staticPlatform4;
@@ -631,7 +631,7 @@ namespace CastlePain
             // radius 15.
             if (m_GamerLevel == EGamerLevel.HardCore || m_GamerLevel == EGamerLevel.Medium)
             {
-                dynamicPlatform6Radius2LPU = new CircularPositionUpdater(new Vector2(0, 0), 3.1415927410125732, 15, ECircularPlatformType.Type0);
+                dynamicPlatform6Radius2LPU = new CircularPositionUpdater(new Vector2(0, 0), MathHelper.Pi, 15, ECircularPlatformType.Type0);
             }
             dynamicPlatform6.Parent = dynamicPlatform2;
             dynamicPlatform6.PositionUpdater = dynamicPlatform6Radius2LPU;
@@ -640,7 +640,7 @@ namespace CastlePain
             Bullet dynamicPlatform7 = new Bullet(content, StringTable.Get(60170604), StringTable.Get(60170604), m_GlobalClusterSet, CurrentHero);
             LinearTextureUpdater dynamicPlatform7_LTU = new LinearTextureUpdater(content, dynamicPlatform_numLines, 160, 4);
             dynamicPlatform7.TextureUpdater = dynamicPlatform7_LTU;
-            CircularPositionUpdater dynamicPlatform7Radius1LPU = new CircularPositionUpdater(new Vector2(0, 0), 3.1415927410125732, 10, ECircularPlatformType.Type0);
+            CircularPositionUpdater dynamicPlatform7Radius1LPU = new CircularPositionUpdater(new Vector2(0, 0), MathHelper.Pi, 10, ECircularPlatformType.Type0);
             if (m_GamerLevel == EGamerLevel.HardCore)
             {
                 dynamicPlatform7Radius1LPU = new CircularPositionUpdater(new Vector2(0, 0), 4.188790321350098, 10, ECircularPlatformType.Type0);
