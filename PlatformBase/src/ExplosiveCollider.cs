@@ -24,13 +24,13 @@ namespace PlatformBase
         {
             // Impact centre is this object's picture centre, expressed relative to the hit
             // object's top-left corner.
-            int localPositionOfImpactRelativeToCurrentColliderX = WorldPosition.X + PictureTex.Width / 2 - a_collidable.WorldPosition.X;
-            int localPositionOfImpactRelativeToCurrentColliderY = WorldPosition.Y + PictureTex.Height / 2 - a_collidable.WorldPosition.Y;
+            int localPositionOfImpactRelativeToCollidableX = WorldPosition.X + PictureTex.Width / 2 - a_collidable.WorldPosition.X;
+            int localPositionOfImpactRelativeToCollidableY = WorldPosition.Y + PictureTex.Height / 2 - a_collidable.WorldPosition.Y;
 
             // Shifting by half the impact size centres the stamp on that point; a 32 px wide
             // impact starts 16 px left of it.
-            int destImpactPosX = localPositionOfImpactRelativeToCurrentColliderX - ImpactTex.Width / 2;
-            int destImpactPosY = localPositionOfImpactRelativeToCurrentColliderY - ImpactTex.Height / 2;
+            int destImpactPosX = localPositionOfImpactRelativeToCollidableX - ImpactTex.Width / 2;
+            int destImpactPosY = localPositionOfImpactRelativeToCollidableY - ImpactTex.Height / 2;
 
             Point destImpactPoint = new Point(destImpactPosX, destImpactPosY);
 
