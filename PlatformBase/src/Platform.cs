@@ -77,7 +77,7 @@ namespace PlatformBase
             if (collisionStruct.Direction == ECollisionDirection.Down && collisionStruct.CollisionColor == Collidable.AnchorColor)
             {
                 a_collider.TestAndHandleJump();
-                PlatformBaseAudio.Instance.PlaySoundEffect(1);
+                PlatformBaseAudio.Instance.PlaySoundEffect((int)PlatformBaseSounds.Jump);
             }
         }
 
