@@ -101,7 +101,7 @@ namespace PlatformBase
         /// </summary>
         public bool PhysicUpdate(GameTime gameTime)
         {
-            float impulse = 0;
+            float impulse = mc_nullImpulse;
             if (m_start)
             {
                 m_start = false;
