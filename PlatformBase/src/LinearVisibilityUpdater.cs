@@ -42,8 +42,7 @@ namespace PlatformBase
                 return false;
             }
 
-            TimeSpan timeSpan = gameTime.TotalGameTime;
-            double elapsed = timeSpan.TotalMilliseconds - m_refTime;
+            double elapsed = gameTime.TotalGameTime.TotalMilliseconds - m_refTime;
 
             if (Visible)
             {
