@@ -41,7 +41,7 @@ namespace PlatformBase
 
             // build the placeholder (to activate/deactivate the tower)
             Movable placeholder = new Movable(a_content, (string)null);
-            placeholder.LocalPosition = new Vector2((float)(a_towerRect.X), (float)(a_towerRect.Y));
+            placeholder.LocalPosition = new Vector2(a_towerRect.X, a_towerRect.Y);
             placeholder.Visible = false;
 
             // build the springs
@@ -52,7 +52,7 @@ namespace PlatformBase
             if (a_towerBullet != null)
             {
                 a_towerBullet.Parent = placeholder;
-                a_towerBullet.LocalPosition = new Vector2(0, (float)(a_towerRect.Height - 10));
+                a_towerBullet.LocalPosition = new Vector2(0, a_towerRect.Height - 10);
             }
 
             this.Reset();
@@ -62,8 +62,8 @@ namespace PlatformBase
         {
             // With a tower 300 wide and 600 high and height 100, the first spring starts at (200,
             // 500) and the second at (50, 300).
-            this.m_firstSpring.LocalPosition = new Vector2(2f * m_towerRect.Width / 3f, (float)(m_towerRect.Height - m_height));
-            this.m_secondSpring.LocalPosition = new Vector2(m_towerRect.Width / 6f, (float)(m_towerRect.Height - 3 * m_height));
+            this.m_firstSpring.LocalPosition = new Vector2(2f * m_towerRect.Width / 3f, m_towerRect.Height - m_height);
+            this.m_secondSpring.LocalPosition = new Vector2(m_towerRect.Width / 6f, m_towerRect.Height - 3 * m_height);
 	    }
 
         public virtual void HandleSpringContact(TowerSpring a_towerSpring)
