@@ -49,13 +49,13 @@ namespace PlatformBase
             this.CurrentCollisionStruct = collisionStruct;
 
             Point currentWorldPosition = this.CurrentCollidable.WorldPosition;
-            Point worldPosition2 = this.CurrentCollider.WorldPosition;
-            int x = worldPosition2.X;
-            int y = worldPosition2.Y;
-            // Despite the names, width and height hold the right and bottom edges in world
-            // coordinates, and the bounds test is inclusive on both sides.
-            int width = worldPosition2.X + this.CurrentCollider.CollisionTex.Width;
-            int height = worldPosition2.Y + this.CurrentCollider.CollisionTex.Height;
+            Point colliderWorldPosition = this.CurrentCollider.WorldPosition;
+            int x = colliderWorldPosition.X;
+            int y = colliderWorldPosition.Y;
+            // right and bottom are the collider's edges in world coordinates, and the bounds
+            // test is inclusive on both sides.
+            int right = colliderWorldPosition.X + this.CurrentCollider.CollisionTex.Width;
+            int bottom = colliderWorldPosition.Y + this.CurrentCollider.CollisionTex.Height;
 
             float cosRotation = (float)Math.Cos(this.CurrentCollidable.Rotation);
             float sinRotation = (float)Math.Sin(this.CurrentCollidable.Rotation);
@@ -66,7 +66,7 @@ namespace PlatformBase
                 // y cos, then offset by the world position.
                 position.X = currentWorldPosition.X + hitPixelPoint.X * cosRotation - hitPixelPoint.Y * sinRotation;
                 position.Y = currentWorldPosition.Y + hitPixelPoint.X * sinRotation + hitPixelPoint.Y * cosRotation;
-                if (position.X >= x && position.X <= width && position.Y >= y && position.Y <= height)
+                if (position.X >= x && position.X <= right && position.Y >= y && position.Y <= bottom)
                 {
                     {
                         collisionStruct.Set(true, this.CurrentCollidable, ECollisionDirection.None, ref Collidable.HitCollisionColor);
