@@ -190,7 +190,7 @@ namespace PlatformBase
 			int l_dCoSquared = l_widthCo*l_widthCo+l_heightCo*l_heightCo;
 			// Coarse rejection before the pixel test: skip the test when the squared distance
 			// between origins exceeds the larger squared picture diagonal.
-			if(l_diffSquared > (int)MathHelper.Max(l_dCSquared, l_dCoSquared))
+			if(l_diffSquared > MathHelper.Max(l_dCSquared, l_dCoSquared))
 			{
 				return;
 			}
