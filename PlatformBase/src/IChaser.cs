@@ -111,14 +111,14 @@ namespace PlatformBase
         {
             // Integer division picks the sample at or before the time; times stay under the baking
             // time, so the index fits the cache.
-            int timeMsInBuffer = a_timeMs / IChaser.PositionCacheDeltaTimeMs;
+            int cacheIndex = a_timeMs / IChaser.PositionCacheDeltaTimeMs;
 
-            position = m_positionCache[timeMsInBuffer];
+            position = m_positionCache[cacheIndex];
         }
 
         public override bool Update(GameTime gameTime)
         {
-            int oldTimeMs = this.m_timeToReset ? (int)gameTime.TotalGameTime.TotalMilliseconds : 0;
+            int resetTimeMs = this.m_timeToReset ? (int)gameTime.TotalGameTime.TotalMilliseconds : 0;
 
             // update the position of each item 
             for (int itemIndex = 0; itemIndex < m_chaserInfoArray.Length; ++itemIndex)
@@ -131,7 +131,7 @@ namespace PlatformBase
                 if (this.m_timeToReset)
                 {
                     this.m_timeToReset = false;
-                    infos.TimeMs = oldTimeMs;
+                    infos.TimeMs = resetTimeMs;
                 }
 
                 // update visible

@@ -36,29 +36,29 @@ namespace PlatformBase
             Point colliderTopLeftPoint = CurrentCollider.WorldPosition;
             List<Point> outlinePixelList = CurrentCollider.OutlinePixelList;
 
-            Point outlinePointTmp = Point.Zero;
-            Point outlinePointTmp2 = Point.Zero;
+            Point absolutePoint = Point.Zero;
+            Point maskPoint = Point.Zero;
             // Stops at the first outline point on a mask pixel of a collision colour, so direction
             // is always None.
             foreach (Point outlinePoint in outlinePixelList)
             {
                 //get absolute point
-                outlinePointTmp.X = colliderTopLeftPoint.X + outlinePoint.X;
-                outlinePointTmp.Y = colliderTopLeftPoint.Y + outlinePoint.Y;
+                absolutePoint.X = colliderTopLeftPoint.X + outlinePoint.X;
+                absolutePoint.Y = colliderTopLeftPoint.Y + outlinePoint.Y;
 
                 //test if the point is in the texture area
-                if (outlinePointTmp.X >= a_collidableWorldPosition.X &&
-                   outlinePointTmp.X < a_collidableWorldPosition.X + width &&
-                   outlinePointTmp.Y >= a_collidableWorldPosition.Y &&
-                   outlinePointTmp.Y < a_collidableWorldPosition.Y + height)
+                if (absolutePoint.X >= a_collidableWorldPosition.X &&
+                   absolutePoint.X < a_collidableWorldPosition.X + width &&
+                   absolutePoint.Y >= a_collidableWorldPosition.Y &&
+                   absolutePoint.Y < a_collidableWorldPosition.Y + height)
                 {
                     //transform point to draw color array reference
-                    outlinePointTmp2.X = outlinePointTmp.X - a_collidableWorldPosition.X;
-                    outlinePointTmp2.Y = outlinePointTmp.Y - a_collidableWorldPosition.Y;
+                    maskPoint.X = absolutePoint.X - a_collidableWorldPosition.X;
+                    maskPoint.Y = absolutePoint.Y - a_collidableWorldPosition.Y;
 
                     // Row-major index; a point 3 right and 2 down in a 10 wide mask reads element
                     // 23.
-                    Color posColor = a_collidableCollisionColorArray[(outlinePointTmp2.Y) * width + outlinePointTmp2.X];
+                    Color posColor = a_collidableCollisionColorArray[(maskPoint.Y) * width + maskPoint.X];
                     if (posColor == Collidable.NormalCollisionColor
                         || posColor == Collidable.HitCollisionColor
                         || posColor == Collidable.AnchorColor)//note : save same reference (with another handling method adapted to each, when update on collider will be needed)
