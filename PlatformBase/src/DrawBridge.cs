@@ -26,7 +26,7 @@ namespace PlatformBase
 
         public override bool Update(GameTime gameTime)
         {
-            float millisecondsElapsed = (float)gameTime.ElapsedGameTime.TotalMilliseconds;;
+            float millisecondsElapsed = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
 
             if (m_isStopped == true)
             {

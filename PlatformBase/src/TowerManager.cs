@@ -46,9 +46,7 @@ namespace PlatformBase
 
             // build the springs
             this.m_firstSpring.Parent = placeholder;
-            a_firstSpring = m_firstSpring;
             this.m_secondSpring.Parent = placeholder;
-            a_secondSpring = m_secondSpring;
             if (a_towerBullet != null)
             {
                 a_towerBullet.Parent = placeholder;
